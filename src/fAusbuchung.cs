@@ -121,7 +121,7 @@ namespace PocketWelvobex
             liDepots = null;
 
             Cursor.Current = Cursors.WaitCursor;
-            Pocket.ACS.Radix.LagerNS.ServiceResult r = LagerProxy.Try(q => q.GetDepotList(false, true, ref liDepots));
+            Pocket.ACS.Radix.LagerNS.ServiceResult r = LagerProxy.Try(q => q.GetDepotList(false, true, out liDepots));
             Cursor.Current = Cursors.Default;
 
             if (r.ResultOK && liDepots != null && liDepots.Any())
@@ -180,7 +180,7 @@ namespace PocketWelvobex
             Cursor.Current = Cursors.WaitCursor;
             // The template list and the preselected template come from two different configuration
             // keys. The default is applied only if its code appears in the list.
-            Pocket.ACS.Radix.LagerNS.ServiceResult r = LagerProxy.Try(q => q.GetLagerschablonenListAusKonfig("LAGERSCHABLONEN_FUER_PRODUKTIONAUSGANG", ref liLagerschablonen));
+            Pocket.ACS.Radix.LagerNS.ServiceResult r = LagerProxy.Try(q => q.GetLagerschablonenListAusKonfig("LAGERSCHABLONEN_FUER_PRODUKTIONAUSGANG", out liLagerschablonen));
             Cursor.Current = Cursors.Default;
 
             if (r.ResultOK && liLagerschablonen != null && liLagerschablonen.Any())
@@ -193,7 +193,7 @@ namespace PocketWelvobex
 
                 Lagerschablone lagerschablone = null;
                 Cursor.Current = Cursors.WaitCursor;
-                LagerProxy.Try(q => q.GetLagerschabloneAusKonfig("PRODUKTIONAUSGANG", ref lagerschablone));
+                LagerProxy.Try(q => q.GetLagerschabloneAusKonfig("PRODUKTIONAUSGANG", out lagerschablone));
                 Cursor.Current = Cursors.Default;
 
                 if (lagerschablone != null)
@@ -357,7 +357,7 @@ namespace PocketWelvobex
                 Cursor.Current = Cursors.WaitCursor;
                 try
                 {
-                    Pocket.ACS.Radix.LagerNS.ServiceResult r = LagerProxy.Try(q => q.GetArtikelSNBestand(bestandsFilter, ref bestaende));
+                    Pocket.ACS.Radix.LagerNS.ServiceResult r = LagerProxy.Try(q => q.GetArtikelSNBestand(bestandsFilter, out bestaende));
 
                     if (!r.ResultOK)
                         laInfo.Text = Common.GetErrorFromServiceResult(r, "DE");
@@ -387,7 +387,7 @@ namespace PocketWelvobex
                     Cursor.Current = Cursors.WaitCursor;
                     // isMengeStkBtm = false converts a stock quantity into pieces or width meters.
                     // The call in btnUmrechnung_Click uses true for the reverse direction.
-                    StammdatenProxy.Try(q => q.GetArtikelmassverwaltungswerte(new Artikelmasse { Artid = oArtikelHelper.oArtikel.Artid, Menge = bestand.Bestand, MengeSpecified = true, isMengeStkBtm = false, isMengeStkBtmSpecified = true}, ref artikelmassverwaltungwerte));
+                    StammdatenProxy.Try(q => q.GetArtikelmassverwaltungswerte(new Artikelmasse { Artid = oArtikelHelper.oArtikel.Artid, Menge = bestand.Bestand, MengeSpecified = true, isMengeStkBtm = false, isMengeStkBtmSpecified = true}, out artikelmassverwaltungwerte));
                     Cursor.Current = Cursors.Default;
 
                     // "0.###" gives at most 3 decimals with no trailing zeros: 12.5 shows as
@@ -480,7 +480,7 @@ namespace PocketWelvobex
                     Seriennummer[] seriennummern = null;
                     SeriennummerFilter snfilter = new SeriennummerFilter { inSeriennummer = edArtikel.Text.Trim().ToUpper(), inDepotid = oSelectedQuellDepot.Depotid, inVerfuegbar = true, inVerfuegbarSpecified = true };
                     Cursor.Current = Cursors.WaitCursor;
-                    StammdatenProxy.Try(q => q.GetSeriennummerList(snfilter, ref seriennummern));
+                    StammdatenProxy.Try(q => q.GetSeriennummerList(snfilter, out seriennummern));
                     Cursor.Current = Cursors.Default;
 
                     // Only an unambiguous hit, exactly one available serial in the depot, is
@@ -616,7 +616,7 @@ namespace PocketWelvobex
                 parameter.Snid = q.Snid;
 
                 Cursor.Current = Cursors.WaitCursor;
-                Pocket.ACS.Radix.LagerNS.ServiceResult r = LagerProxy.Try(q2 => q2.CreateLagerbuchungWithParameter(parameter, oUserContextLager, ref oLagerbuchung));
+                Pocket.ACS.Radix.LagerNS.ServiceResult r = LagerProxy.Try(q2 => q2.CreateLagerbuchungWithParameter(parameter, oUserContextLager, out oLagerbuchung));
                 Cursor.Current = Cursors.Default;
 
                 if (!r.ResultOK)
@@ -696,7 +696,7 @@ namespace PocketWelvobex
                 {
                     Seriennummerlagermenge seriennummerlagermenge = null;
                     Cursor.Current = Cursors.WaitCursor;
-                    LagerProxy.Try(q => q.GetSeriennummerLagermenge(oSeriennummerHelper.oSeriennummer.Snid, oSelectedQuellDepot.Depotid, "", ref seriennummerlagermenge));
+                    LagerProxy.Try(q => q.GetSeriennummerLagermenge(oSeriennummerHelper.oSeriennummer.Snid, oSelectedQuellDepot.Depotid, "", out seriennummerlagermenge));
                     Cursor.Current = Cursors.Default;
 
                     if (seriennummerlagermenge != null)
@@ -706,7 +706,7 @@ namespace PocketWelvobex
                 {
                     Artikellagermenge artikellagermenge = null;
                     Cursor.Current = Cursors.WaitCursor;
-                    LagerProxy.Try(q => q.GetArtikelLagermenge(oArtikelHelper.oArtikel.Artid, oSelectedQuellDepot.Depotid, "", ref artikellagermenge));
+                    LagerProxy.Try(q => q.GetArtikelLagermenge(oArtikelHelper.oArtikel.Artid, oSelectedQuellDepot.Depotid, "", out artikellagermenge));
                     Cursor.Current = Cursors.Default;
 
                     if (artikellagermenge != null)
@@ -797,7 +797,7 @@ namespace PocketWelvobex
                 {
                     Artikelmassverwaltungwerte artikelmassverwaltungwerte = null;
                     Cursor.Current = Cursors.WaitCursor;
-                    StammdatenProxy.Try(q => q.GetArtikelmassverwaltungswerte(new Artikelmasse { Artid = oArtikelHelper.oArtikel.Artid, Menge = menge, MengeSpecified = true, isMengeStkBtm = true, isMengeStkBtmSpecified = true }, ref artikelmassverwaltungwerte));
+                    StammdatenProxy.Try(q => q.GetArtikelmassverwaltungswerte(new Artikelmasse { Artid = oArtikelHelper.oArtikel.Artid, Menge = menge, MengeSpecified = true, isMengeStkBtm = true, isMengeStkBtmSpecified = true }, out artikelmassverwaltungwerte));
                     Cursor.Current = Cursors.Default;
 
                     if (artikelmassverwaltungwerte != null)

@@ -311,7 +311,7 @@ namespace PocketWelvobex
             parameter.Lagerschabid = lagerschablone.Lagerschabid;
             parameter.MengeSpecified = true;
             // Incoming goods are posted without an availability check.
-            parameter.CheckVerfuegbarkeit = KontrolleVerfuegbarkeit.OhneKontrolle;
+            parameter.CheckVerfuegbarkeit = KontrolleVerfuegbarkeit.Ohnekontrolle;
             parameter.CheckVerfuegbarkeitSpecified = true;
             parameter.Depotid = lagerschablone.Depot.Depotid;
             // The project is picked once and applies to every booking of this run.

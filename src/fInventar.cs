@@ -2,7 +2,7 @@ using Pocket.ACS.Radix;
 using Pocket.ACS.Radix.InventurNS;
 using Pocket.ACS.Radix.LagerNS;
 using Pocket.ACS.Radix.StammdatenNS;
-using PocketWelvobexTechnik;
+using static PocketWelvobex.PocketWelvobexTechnik;
 using System;
 using System.Drawing;
 using System.Linq;

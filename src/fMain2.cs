@@ -3,9 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Pocket.ACS.Radix;
-using Pocket.ACS.Base;
-using Pocket.ACS.Base.Business;
-using Pocket.ACS.Base.Startup;
 
 
 namespace PocketWelvobex
@@ -20,6 +17,7 @@ namespace PocketWelvobex
 		private System.Windows.Forms.Button btArtikelInfo;
 		private System.Windows.Forms.Button btInventur;
 		private System.Windows.Forms.Button btnPaketkorrekturbuchung;
+		private System.Windows.Forms.Button btnEinbuchungZuschnitt;
 
 		public fMain2()
 		{
@@ -56,6 +54,7 @@ namespace PocketWelvobex
             this.btArtikelInfo = new System.Windows.Forms.Button();
             this.btInventur = new System.Windows.Forms.Button();
             this.btnPaketkorrekturbuchung = new System.Windows.Forms.Button();
+            this.btnEinbuchungZuschnitt = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // btClose
@@ -106,6 +105,18 @@ namespace PocketWelvobex
             this.btnPaketkorrekturbuchung.Text = "Korrektur Paket";
             this.btnPaketkorrekturbuchung.Click += new System.EventHandler(this.btnPaketkorrekturbuchung_Click);
             // 
+            // btnEinbuchungZuschnitt
+            // 
+            this.btnEinbuchungZuschnitt.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnEinbuchungZuschnitt.Font = new System.Drawing.Font("Tahoma", 12F);
+            this.btnEinbuchungZuschnitt.Location = new System.Drawing.Point(3, 111);
+            this.btnEinbuchungZuschnitt.Name = "btnEinbuchungZuschnitt";
+            this.btnEinbuchungZuschnitt.Size = new System.Drawing.Size(632, 30);
+            this.btnEinbuchungZuschnitt.TabIndex = 2;
+            this.btnEinbuchungZuschnitt.Text = "Einbuchung Zuschnitt";
+            this.btnEinbuchungZuschnitt.Click += new System.EventHandler(this.btnEinbuchungZuschnitt_Click);
+            // 
             // fMain2
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
@@ -117,6 +128,7 @@ namespace PocketWelvobex
             this.Controls.Add(this.btInventur);
             this.Controls.Add(this.btArtikelInfo);
             this.Controls.Add(this.btClose);
+            this.Controls.Add(this.btnEinbuchungZuschnitt);
             this.Name = "fMain2";
             this.Text = "Menù";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
@@ -180,6 +192,8 @@ namespace PocketWelvobex
 
         private void btnEinbuchungZuschnitt_Click(object sender, EventArgs e)
         {
+            fEinbuchungZuschnitt oDialog = new fEinbuchungZuschnitt();
+            oDialog.ShowDialog();
 
         }
 		

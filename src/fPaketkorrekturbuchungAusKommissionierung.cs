@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Pocket;
 using ACS;
-using ACS.Classes;
 
 namespace PocketWelvobex
 {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using Pocket.ACS.Radix;
 using Pocket.ACS.Radix.StammdatenNS;
 using Pocket.ACS.Radix.ProduktionNS;
-using PocketWelvobexTechnik;
+using static PocketWelvobex.PocketWelvobexTechnik;
 
 namespace PocketWelvobex
 {

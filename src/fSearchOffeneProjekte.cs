@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Pocket.ACS.Radix;
 using Pocket.ACS.Radix.VerkaufNS;
+using BenutzerNS = Pocket.ACS.Radix.BenutzerNS;
 
 namespace PocketWelvobex
 {
