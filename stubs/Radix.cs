@@ -256,11 +256,13 @@ namespace Pocket.ACS.Radix
             oArtikel = null;
             Artikel gefunden = null;
             var r = StammdatenProxy.Try(s => perId ? s.GetArtikelFromID(key, out gefunden) : s.GetArtikel(key, out gefunden));
+            if (beschreibung != null) beschreibung.Text = "";
             if (!r.ResultOK || gefunden == null)
             {
                 info.Text = Common.GetErrorFromServiceResult(r, "DE");
                 return false;
             }
+            info.Text = "";
             oArtikel = gefunden;
             edit.Text = gefunden.Artkode.Trim();
             if (beschreibung != null) beschreibung.Text = gefunden.Artsuchtext;
@@ -304,6 +306,7 @@ namespace Pocket.ACS.Radix
                 info.Text = "Seriennummer " + sn.Snseriennummer + " gehört nicht zum Artikel";
                 return false;
             }
+            info.Text = "";
             oSeriennummer = sn;
             edit.Text = sn.Snseriennummer;
             return true;
