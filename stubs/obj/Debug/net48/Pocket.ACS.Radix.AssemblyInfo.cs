@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("Pocket.ACS.Radix")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+04f1475292cf5a9ec0c95d95cfb0e0c1c2e93ef6")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+7ba882f813ece7b99ffc19759ed05c0ce5a83edc")]
 [assembly: System.Reflection.AssemblyProductAttribute("Pocket.ACS.Radix")]
 [assembly: System.Reflection.AssemblyTitleAttribute("Pocket.ACS.Radix")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
