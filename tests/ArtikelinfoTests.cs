@@ -57,10 +57,10 @@ namespace PocketWelvobex.Tests
         public void PriceGroupScanLoadsTheOneArticleOfThatLengthAndNamesAMiss()
         {
             var f = Oeffnen(new fUmbuchung());
-            Antwort(d => { Feld(d, "edLaenge").Text = "200"; Ctl<Button>(d, "btWeiter").PerformClick(); return true; });
+            Antwort(d => { Feld(d, "edLaenge").Text = "200"; Ctl<Button>(d, "btWeiter").PerformClick(); });
             Enter(f, "edArtikel", "PR10");
             Assert.Equal("ZS200", Feld(f, "edArtikel").Text);
-            Antwort(d => { Feld(d, "edLaenge").Text = "150"; Ctl<Button>(d, "btWeiter").PerformClick(); return true; });
+            Antwort(d => { Feld(d, "edLaenge").Text = "150"; Ctl<Button>(d, "btWeiter").PerformClick(); });
             Antwort();
             Enter(f, "edArtikel", "PR10");
             Assert.Contains("Artikel mit Preisgruppe und Länge nicht gefunden", Meldungen);

@@ -17,7 +17,7 @@ namespace PocketWelvobex.Tests
             Klick(f, "btAdd");
         }
 
-        private void KeinProjekt() => Antwort(d => { Klick(d, "btZurueck"); return true; });
+        private void KeinProjekt() => Antwort(d => Klick(d, "btZurueck"));
 
         [Fact]
         public void EingangBooksOneNewSerialPerPackageAndOneLineOfTheOtherArticleInOneDocument()
@@ -47,7 +47,7 @@ namespace PocketWelvobex.Tests
             var f = Oeffnen(new fEinbuchung("", ""));
             Enter(f, "edDepot", "02");
             Paket(f, "SCHRAUBE", "1", "5");
-            Antwort(d => { Ctl<DataGrid>(d, "Grid").CurrentRowIndex = 1; Klick(d, "btAuswahl"); return true; });
+            Antwort(d => { Ctl<DataGrid>(d, "Grid").CurrentRowIndex = 1; Klick(d, "btAuswahl"); });
             Antwort();
             Klick(f, "btBuchen");
             Assert.Equal("PJ1", Daten.Lagerbewegungen.Single().Prjid);

@@ -19,7 +19,8 @@ namespace PocketWelvobex.Tests
     public abstract class Ui : IDisposable
     {
         protected readonly List<string> Meldungen = new List<string>();
-        private readonly Queue<Func<Form, bool>> antworten = new Queue<Func<Form, bool>>();
+        private readonly Queue<Action<Form>> antworten = new Queue<Action<Form>>();
+        private Form zuletzt;
         private readonly Timer timer = new Timer { Interval = 100 };
         private readonly List<Form> offen = new List<Form>();
 
@@ -55,21 +56,23 @@ namespace PocketWelvobex.Tests
         }
 
         /// <summary>
-        /// The next open dialog (a message box or a form) goes to this answer; true closes it.
-        /// A message box is closed with the given result and its text is kept in Meldungen.
+        /// The next dialog that opens (a message box or a form) gets this answer, run from its
+        /// own message loop; a dialog with no answer waiting is cancelled. The text of a message
+        /// box or an error dialog is kept in Meldungen.
         /// </summary>
-        protected void Antwort(Func<Form, bool> antwort) => antworten.Enqueue(antwort);
-        protected void Antwort(DialogResult ergebnis = DialogResult.OK) => Antwort(f => { f.DialogResult = ergebnis; return true; });
+        protected void Antwort(Action<Form> antwort) => antworten.Enqueue(antwort);
+        protected void Antwort(DialogResult ergebnis = DialogResult.OK) => Antwort(f => f.DialogResult = ergebnis);
 
         private void Antworten(object sender, EventArgs e)
         {
             Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-            if (dialog == null) return;
+            if (dialog == null || dialog == zuletzt) return;
+            zuletzt = dialog;
             FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             if (text != null) Meldungen.Add((string)text.GetValue(dialog));
             else if (dialog is Pocket.ACS.Radix.fACSError) Meldungen.Add(Feld(dialog, "edMessage").Text);
             if (antworten.Count == 0) { dialog.DialogResult = DialogResult.Cancel; return; }
-            if (antworten.Peek()(dialog)) antworten.Dequeue();
+            dialog.BeginInvoke(antworten.Dequeue(), dialog);
         }
 
         protected static T Ctl<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true).Single();

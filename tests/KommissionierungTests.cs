@@ -1,0 +1,114 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PocketWelvobex.Tests
+{
+    public class KommissionierungTests : Ui
+    {
+        private fKommissionierung Laden()
+        {
+            var f = Oeffnen(new fKommissionierung());
+            Enter(f, "edLadeliste", " ll-100 ");
+            return f;
+        }
+
+        private static int Zeilen(Form f) => ((System.Array)Ctl<DataGrid>(f, "Grid").DataSource).Length;
+
+        [Fact]
+        public void PickTwoPackagesBookThemAndDeliverTheList()
+        {
+            var f = Laden();
+            Assert.Equal("LL-100", Feld(f, "edLadeliste").Text);
+            Assert.StartsWith("PLATTE - Glasplatte 300x200", Feld(f, "edPosition").Text);
+            Assert.Equal("1001", Feld(f, "edSeriennummer").Text);
+            Klick(f, "btAdd");
+            Enter(f, "edSeriennummer", "1006");
+            Klick(f, "btAdd");
+            Assert.Equal(2, Zeilen(f));
+            Klick(f, "btSpeichernBewegung");
+            Assert.StartsWith("ROLLE", Feld(f, "edPosition").Text);
+            Assert.Equal(new[] { "S1", "S6" }, Daten.Ladelisten[0].Positionen[0].Picks.Select(p => p.Snid));
+            Klick(f, "btAbschliessen");
+            Assert.False(f.Visible);
+            Assert.True(Daten.Ladelisten[0].Ausgeliefert);
+            Assert.Equal(0, Bestand("A1", "S1", "D1"));
+            Assert.Equal(0, Bestand("A1", "S6", "D1"));
+            var g = Laden();
+            Assert.Equal("Ladeliste LL-100 ist bereits ausgeliefert", Feld(g, "laInfo").Text);
+        }
+
+        [Fact]
+        public void TheServerKeepsWhatIsPickedAndNStepsToTheNextPosition()
+        {
+            var f = Laden();
+            Klick(f, "btAdd");
+            Klick(f, "btSpeichernBewegung");
+            var g = Laden();
+            Assert.Contains("Offen: 6 m2", Feld(g, "edPosition").Text);
+            Assert.Equal("", Feld(g, "edSeriennummer").Text);
+            Klick(g, "btNext");
+            Assert.StartsWith("ROLLE", Feld(g, "edPosition").Text);
+        }
+
+        [Fact]
+        public void MoreThanThePositionAsksAndNoBooksNothing()
+        {
+            var f = Laden();
+            Klick(f, "btAdd");
+            Enter(f, "edSeriennummer", "1002");
+            Klick(f, "btAdd");
+            Antwort(DialogResult.No);
+            Klick(f, "btSpeichernBewegung");
+            Assert.Equal(new[] { "Menge > Menge von Ladeliste. Trotzdem weiter?" }, Meldungen);
+            Assert.Equal("Menge größer als Menge auf Ladeliste", Feld(f, "laInfo").Text);
+            Assert.Empty(Daten.Ladelisten[0].Positionen[0].Picks);
+        }
+
+        [Fact]
+        public void APackageOfAnotherArticleBooksNothing()
+        {
+            var f = Laden();
+            Enter(f, "edSeriennummer", "2001");
+            Assert.Equal("Seriennummer 2001 gehört nicht zum Artikel", Feld(f, "laInfo").Text);
+            Antwort(d =>
+            {
+                Enter(d, "edDepot", "01");
+                Enter(d, "edArtikel", "ROLLE");
+                Feld(d, "edMengeProPaket").Text = "2";
+                Klick(d, "btAdd");
+                Antwort();
+                Klick(d, "btBuchen");
+            });
+            Klick(f, "btEinbuchung");
+            Assert.Equal(1, Zeilen(f));
+            Klick(f, "btSpeichernBewegung");
+            Assert.Equal("Falscher Artikel", Feld(f, "laInfo").Text);
+            Assert.Empty(Daten.Ladelisten[0].Positionen[0].Picks);
+        }
+
+        [Fact]
+        public void EbAddsTheBookedPackagesAndKbAddsTheCorrectedOne()
+        {
+            var f = Laden();
+            Antwort(d =>
+            {
+                Enter(d, "edDepot", "01");
+                Feld(d, "edMengeProPaket").Text = "1";
+                Klick(d, "btAdd");
+                Antwort();
+                Klick(d, "btBuchen");
+            });
+            Klick(f, "btEinbuchung");
+            Assert.Equal(1, Zeilen(f));
+            Enter(f, "edSeriennummer", "1006");
+            Antwort(d => { Antwort(); Enter(d, "edMenge", "2"); });
+            Klick(f, "btKorrekturbuchung");
+            Assert.Equal(2, Zeilen(f));
+            Assert.Equal(12, Bestand("A1", "S6", "D1"));
+            Antwort(DialogResult.Yes);
+            Klick(f, "btSpeichernBewegung");
+            Assert.Equal(new double[] { 6, 12 }, Daten.Ladelisten[0].Positionen[0].Picks.Select(p => p.Menge));
+        }
+    }
+}
