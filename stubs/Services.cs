@@ -153,7 +153,7 @@ namespace Pocket.ACS.Radix.LagerNS
             d.Lagerbewegungen.Add(new BewegungDaten
             {
                 Lagerid = lagerid, Lagerschabid = schablone.Lagerschabid, Artid = artikel.Artid, Snid = snid, Depotid = p.Depotid,
-                Stplid = p.Depotid_Ziel, Prjid = p.Prjid, Bemerkung = p.Dokbemerkung, Menge = hinein ? menge : -menge, Datum = DateTime.Now
+                Depotid_Ziel = p.Depotid_Ziel, Prjid = p.Prjid, Bemerkung = p.Dokbemerkung, Menge = hinein ? menge : -menge, Datum = DateTime.Now
             });
             b = new Lagerbewegung { Lagerid = lagerid, Firmaid = artikel.Firmaid };
             return Ok(true);

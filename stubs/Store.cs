@@ -68,7 +68,7 @@ namespace Pocket.ACS.Radix.Server
 
     public class BewegungDaten
     {
-        public string Lagerid, Lagerschabid, Artid, Snid, Depotid, Stplid, Prjid, Bemerkung;
+        public string Lagerid, Lagerschabid, Artid, Snid, Depotid, Depotid_Ziel, Stplid, Prjid, Bemerkung;
         public double Menge;
         public DateTime Datum;
     }
