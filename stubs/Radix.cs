@@ -232,8 +232,7 @@ namespace Pocket.ACS.Radix
             SNFromScanEAN128 = "";
             string code = edit.Text.Trim();
             string gtin = null, sn = "";
-            string rest = code.Replace("(", "").Replace(")", code.StartsWith("(") ? "\u001d" : "");
-            if (rest.StartsWith("\u001d")) rest = rest.Substring(1);
+            string rest = code.Replace("(", "\u001d").Replace(")", "").TrimStart('\u001d');
             if (rest.Length >= 16 && rest.StartsWith("01") && rest.Substring(2, 14).All(char.IsDigit))
             {
                 gtin = rest.Substring(2, 14);
