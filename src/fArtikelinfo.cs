@@ -387,7 +387,7 @@ namespace PocketWelvobex
                 // Each Specified flag must be true, or the matching false value is left out of the
                 // service request.
                 bestandsFilter.WareneingangBeruecksichtigenSpecified = true;
-                bestandsFilter.WareneingangBeruecksichtigen = false;
+                bestandsFilter.WareneingangBeruecksichtigen = PocketWelvobexTechnik.Settings.ArtikelinfoWElesen;
                 bestandsFilter.NegativeBeruecksichtigen = false;
                 bestandsFilter.NegativeBeruecksichtigenSpecified = true;
 

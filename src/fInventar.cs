@@ -286,6 +286,7 @@ namespace PocketWelvobex
 
         private void ScanArtikel()
         {
+            oArtikelHelper.oArtikel = null;
             laInfo.Text = "";
             edInhalt.Text = "";
             // The previous package's serial number must not carry over to a plain article scan.

@@ -876,13 +876,13 @@ namespace PocketWelvobex
                                 }
                             }
                         }
-                        // Once the picked quantity reaches the ordered quantity, the position
-                        // index is advanced, so InitBew continues after this position.
-                        if (oLadelisteposition.Menge <= oLadelisteposition.MengeErfasst)
-                        {
-                            iPosIndexReaded++;
-                        }
                     }
+                }
+                // Once the picked quantity reaches the ordered quantity, the position
+                // index is advanced once, so InitBew continues after this position.
+                if (oLadelisteposition.Menge <= oLadelisteposition.MengeErfasst)
+                {
+                    iPosIndexReaded++;
                 }
                 // InitBew clears the collected packages, so they are never sent twice.
                 InitBew(); // Nächste Position holen

@@ -603,6 +603,7 @@ namespace PocketWelvobex
 				laMenge.Text = "Stück";
 
 				RefreshPaketetabelle();
+				SetButtonState();
 				// This recursive call relies on the cleared helpers no longer reporting an
 				// article, so it stops at the first step.
 				CheckDataSetFocus();

@@ -18,6 +18,9 @@ namespace PocketWelvobex.Tests
             string[] zeilen = Feld(f, "edInhalt").Lines;
             Assert.Equal(new[] { "PLATTE - Glasplatte 300x200", "1001 - 01-A1: 6 m2 Glas AG (1 Stück)", "1002 - 02-B1: 12 m2 Glas AG (2 Stück)",
                 "1006 - 01-A2: 6 m2 Glas AG (1 Stück)", "1003 - 01-A2: 6 m2 Glas AG (1 Stück) - Bau GmbH: AB-500" }, zeilen);
+            PocketWelvobexTechnik.Settings.ArtikelinfoWElesen = true;
+            Enter(f, "edSN");
+            Assert.Contains("1005 - 01-WE: 6 m2 Glas AG (1 Stück)", Feld(f, "edInhalt").Lines);
         }
 
         [Fact]

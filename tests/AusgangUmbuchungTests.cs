@@ -64,11 +64,12 @@ namespace PocketWelvobex.Tests
         public void UmbuchungMovesASerialFromItsPlaceAndAnArticleFromTheChosenDepot()
         {
             var f = Oeffnen(new fUmbuchung());
+            Waehlen(f, "edZielDepot", "01");
             Enter(f, "edArtikel", "1002");
+            Assert.True(Ctl<Button>(f, "btBuchen").Enabled);
             Enter(f, "edArtikel", "SCHRAUBE");
             Waehlen(f, "edQuelldepot", "02");
             Enter(f, "edMenge", "5");
-            Waehlen(f, "edZielDepot", "01");
             Antwort();
             Klick(f, "btBuchen");
             Assert.Equal(new[] { "Umbuchungen erstellt" }, Meldungen);

@@ -19,6 +19,7 @@ namespace PocketWelvobex.Tests
         public void CountsAreRecordedAndTheFormStaysOnTheInventory()
         {
             var f = Inventur();
+            Enter(f, "edArtikel", "FOLIE");
             Enter(f, "edArtikel", "SCHRAUBE");
             Assert.Equal(new[] { "Schraube M8", "Maßeinheit: Stk", "Bestand: 100" }, Feld(f, "edInhalt").Lines.Select(l => l.Trim()));
             Antwort();

@@ -25,10 +25,13 @@ namespace PocketWelvobex.Tests
             Klick(f, "btAdd");
             Enter(f, "edSeriennummer", "1006");
             Klick(f, "btAdd");
-            Assert.Equal(2, Zeilen(f));
+            Enter(f, "edSeriennummer", "1003");
+            Klick(f, "btAdd");
+            Assert.Equal(3, Zeilen(f));
+            Antwort(DialogResult.Yes);
             Klick(f, "btSpeichernBewegung");
             Assert.StartsWith("ROLLE", Feld(f, "edPosition").Text);
-            Assert.Equal(new[] { "S1", "S6" }, Daten.Ladelisten[0].Positionen[0].Picks.Select(p => p.Snid));
+            Assert.Equal(new[] { "S1", "S6", "S3" }, Daten.Ladelisten[0].Positionen[0].Picks.Select(p => p.Snid));
             Klick(f, "btAbschliessen");
             Assert.False(f.Visible);
             Assert.True(Daten.Ladelisten[0].Ausgeliefert);
