@@ -304,6 +304,7 @@ namespace PocketWelvobex
                     edSN.Focus();
                     edSN.SelectAll();
                     laInfo.Text = ACSText.ScanSeriennummerOrClickEnter;
+                    Cursor.Current = Cursors.Default;
                     return;
                 }  
             }

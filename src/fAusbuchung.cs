@@ -312,7 +312,7 @@ namespace PocketWelvobex
                     laInfo.Text = "Menge eingeben";
                     edMenge.Text = "";
                     edMengeStkBtm.Text = "";
-                    if (edMengeStkBtm.Enabled)
+                    if (!edMengeStkBtm.ReadOnly)
                         edMengeStkBtm.Focus();
                     else
                         edMenge.Focus();

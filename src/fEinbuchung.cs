@@ -375,6 +375,13 @@ namespace PocketWelvobex
             laInfo.Text = "";
             oArtikelHelper.Clear();
             oDepotHelper.Clear();
+            // A preset depot id is loaded into the depot field as if it had been chosen.
+            Depot oDepotToSet = liDepots != null ? liDepots.Where(q => q.Depotid == depotidToSet).FirstOrDefault() : null;
+            if (oDepotToSet != null)
+            {
+                edDepot.Text = oDepotToSet.Depotkode.Trim();
+                oDepotHelper.Execute();
+            }
             edPakete.Text = 1.ToString("g");
             liPakete.Clear();
             InitArtikel();
@@ -555,11 +562,12 @@ namespace PocketWelvobex
 
         void ScanDepot()
         {
-            // A failed lookup clears the depot, so the booking button stays disabled until a valid
+            // A failed lookup clears the depot and disables the booking button until a valid
             // depot is chosen.
             if (!oDepotHelper.Execute())
             {
                 oDepotHelper.Clear();
+                SetButtonState();
                 return;
             }
             SetButtonState();

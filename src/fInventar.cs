@@ -411,7 +411,7 @@ namespace PocketWelvobex
                 paket.Depotid = "";
                 paket.Bestand = 0;
                 // ReSharper disable once ConditionIsAlwaysTrueOrFalse
-                if (oLagerinventar.Depot != null)
+                if (oLagerinventar != null && oLagerinventar.Depot != null)
                 {
                     paket.Depotid = oLagerinventar.Depot.Depotid;
 
@@ -494,7 +494,7 @@ namespace PocketWelvobex
                     {
                         laMenge.Text = "Breitenm.";
                         edInhalt.Text += Environment.NewLine + "Breitenm.:" + paket.Breitenmeter.ToString("0.##");
-                        edMenge.Text = paket.Breitenmeter.ToString("0");
+                        edMenge.Text = paket.Breitenmeter.ToString("0.###");
                     }
                 }
             }

@@ -811,9 +811,9 @@ namespace PocketWelvobex
                     }
                 }
 
-                // A total above the ordered quantity needs confirmation. Answering No aborts
-                // without saving.
-                if (mengengesamt>oLadelisteposition.Menge)
+                // A total that, with what is already picked, exceeds the ordered quantity needs
+                // confirmation. Answering No aborts without saving.
+                if (mengengesamt + oLadelisteposition.MengeErfasst > oLadelisteposition.Menge)
                 {
                     if(MessageBox.Show(PocketWelvobexTechnikText.MengeGroesserMengeLadelisteWeiter, PocketWelvobexTechnikText.Kommissionierung,MessageBoxButtons.YesNo, MessageBoxIcon.Question,MessageBoxDefaultButton.Button1)== DialogResult.No)
                     {
@@ -1059,7 +1059,7 @@ namespace PocketWelvobex
                 // package quantity itself.
                 double menge = oSeriennummer.Snpaketmenge;
 
-                var seriennummerAusAuftrag = oLadelisteposition.Seriennummern.Where(q => q.Seriennummer.Trim() == oSeriennummer.Snseriennummer.Trim()).FirstOrDefault();
+                var seriennummerAusAuftrag = oLadelisteposition.Seriennummern == null ? null : oLadelisteposition.Seriennummern.Where(q => q.Seriennummer.Trim() == oSeriennummer.Snseriennummer.Trim()).FirstOrDefault();
 
                 if (seriennummerAusAuftrag != null)
                 {
@@ -1115,7 +1115,7 @@ namespace PocketWelvobex
                     {
                         if (oArtikelpaket.Snid==oSeriennummer.Snid)
                         {
-                                oArtikelpaket.Anzahl = artikelmassverwaltungwerte.Artstueckberechnen == 1 ? oSeriennummer.Snpaketstueck : oSeriennummer.Snpaketbreitenmeter;
+                                oArtikelpaket.Anzahl = artikelmassverwaltungwerte != null && artikelmassverwaltungwerte.Artstueckberechnen == 1 ? oSeriennummer.Snpaketstueck : oSeriennummer.Snpaketbreitenmeter;
                                 oArtikelpaket.Stueck = oSeriennummer.Snpaketstueck;
                                 oArtikelpaket.Breitenmeter = oSeriennummer.Snpaketbreitenmeter;
 
@@ -1135,7 +1135,7 @@ namespace PocketWelvobex
                         Snid =oSeriennummer.Snid
                         , Paket = oSeriennummer.Snseriennummer.Trim()
                         , Artid = oSeriennummer.Artikel.Artid
-                        , Anzahl = artikelmassverwaltungwerte.Artstueckberechnen == 1 ? oSeriennummer.Snpaketstueck : oSeriennummer.Snpaketbreitenmeter
+                        , Anzahl = artikelmassverwaltungwerte != null && artikelmassverwaltungwerte.Artstueckberechnen == 1 ? oSeriennummer.Snpaketstueck : oSeriennummer.Snpaketbreitenmeter
 
                         , Stueck = oSeriennummer.Snpaketstueck
                         , Breitenmeter = oSeriennummer.Snpaketbreitenmeter
@@ -1196,6 +1196,7 @@ namespace PocketWelvobex
                     SetButtonState();
                     CheckDataSetFocus();
                 }
+                oEinbuchung.Dispose();
             }
         }
 
@@ -1222,6 +1223,7 @@ namespace PocketWelvobex
                     SetButtonState();
                     CheckDataSetFocus();
                 }
+                oPaketkorrekturbuchungAusKommissionierung.Dispose();
             }
         }
         #endregion

@@ -172,12 +172,14 @@ namespace PocketWelvobex
 			fArtikelinfo oDialog = new fArtikelinfo("");
 			// ShowDialog blocks the menu until the dialog closes, so only one opens at a time.
 			oDialog.ShowDialog();
+			oDialog.Dispose();
 		}
 
         private void btnPaketkorrekturbuchung_Click(object sender, EventArgs e)
         {
             fPaketkorrekturbuchung oDialog = new fPaketkorrekturbuchung("","",0);
             oDialog.ShowDialog();
+            oDialog.Dispose();
         }
 
         
@@ -187,6 +189,7 @@ namespace PocketWelvobex
         {
             fInventar oDialog = new fInventar();
             oDialog.ShowDialog();
+            oDialog.Dispose();
         }
 
 
@@ -194,6 +197,7 @@ namespace PocketWelvobex
         {
             fEinbuchungZuschnitt oDialog = new fEinbuchungZuschnitt();
             oDialog.ShowDialog();
+            oDialog.Dispose();
 
         }
 		

@@ -190,10 +190,11 @@ namespace PocketWelvobex
 				Cursor.Current = Cursors.Default;
 
 				// Without dimension values the serial number is not treated as a package, and the
-				// form is reset.
+				// form is reset without the caller's serial number, which would only fail again.
 				if (artikelmassverwaltungwerte == null)
 				{
 					MessageBox.Show("SN nicht als Paket definiert!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					snseriennummerFromExternal = "";
 					this.InitForm();
 					return;
 				}

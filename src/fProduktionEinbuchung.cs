@@ -435,17 +435,20 @@ public class fProduktionEinbuchung : Form
         }
 
         private void AddPaket() {
-            if (GetPakete() == 0 || GetMenge() == 0) {
+            if (produktion == null || GetPakete() == 0 || GetMenge() == 0) {
                 SetButtonState();
                 CheckDataSetFocus();
                 return;
             }
+            // An order without an article ("Kein Artikel") has no package to add.
+            if (produktion.Artikel == null)
+                return;
 
             Pakete paket = new Pakete() {
                 Artid = produktion.Artikel.Artid, Artkode = produktion.Artikel.Artkode.Trim(),
                 Artseriennummer = produktion.Artikel.Artseriennummer,
                 Massid = produktion.Artikel.Massid, Anzahl = GetPakete(),
-                MengeProPaket = GetMenge(), Menge = GetMenge()
+                MengeProPaket = GetMenge(), Menge = GetMenge() * GetPakete()
             };
             //Artikelmassverwaltungswerte
 
@@ -466,8 +469,8 @@ public class fProduktionEinbuchung : Form
             if (oMenge.ResultOK) {
                 paket.MengeProPaket=artikelmassverwaltungwerte.Menge;
                 // The total is the per-package quantity times the package count, for example 2.5 ×
-                // 4 = 10. If the call fails, the typed value stays as both the per-package and the
-                // total quantity.
+                // 4 = 10. If the call fails, the typed value stays as the per-package quantity and
+                // the total is the typed value times the package count.
                 paket.Menge = artikelmassverwaltungwerte.Menge* paket.Anzahl;
                 paket.Breitenmeter = artikelmassverwaltungwerte.Breitenmeter;
                 paket.Stueck = artikelmassverwaltungwerte.Stueck;

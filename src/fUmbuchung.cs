@@ -738,10 +738,12 @@ namespace PocketWelvobex
 						// The "0.###" format matches the three decimals of GetMenge: 12.5 gives
 						// "12.5" and 3.0 gives "3".
 						edMenge.Text = snlagermenge.Menge.ToString("0.###");
+						return true;
 					}
 				}
-				// Whenever a serial number is set, this returns false and the caller resets the
-				// entry. It returns true only when no serial number has been scanned.
+				// A serial number with several stock records keeps its proposed quantity and
+				// source depot for confirmation (true). Any other serial number returns false and
+				// the caller resets the entry. Without a serial number this returns true.
 				return false;
 			}
 			return true;

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using Pocket.ACS.Radix.Server;
 using Xunit;
 
 namespace PocketWelvobex.Tests
@@ -18,6 +19,7 @@ namespace PocketWelvobex.Tests
             Assert.Equal("6", Feld(f, "edMenge").Text);
             Klick(f, "btAdd");
             Enter(f, "edArtikel", "SCHRAUBE");
+            Assert.Same(Feld(f, "edMenge"), f.ActiveControl);
             Feld(f, "edMenge").Text = "10";
             Klick(f, "btAdd");
             Enter(f, "edArtikel", "SCHRAUBE");
@@ -77,6 +79,24 @@ namespace PocketWelvobex.Tests
             Assert.Equal(12, Bestand("A1", "S2", "D1"));
             Assert.Equal(45, Bestand("A3", "", "D2"));
             Assert.Equal(105, Bestand("A3", "", "D1"));
+        }
+
+        [Fact]
+        public void UmbuchungProposesASerialWithSeveralStockRecordsForConfirmation()
+        {
+            Store vorher = Daten;
+            vorher.Bestaende.Add(new BestandDaten { Artid = "A1", Snid = "S2", Depotid = "D1", Stplid = "P2", Menge = 6 });
+            vorher.Speichern();
+            var f = Oeffnen(new fUmbuchung());
+            Enter(f, "edArtikel", "1002");
+            Assert.Equal("12", Feld(f, "edMenge").Text);
+            Assert.Equal("02", Ctl<ComboBox>(f, "edQuelldepot").Text);
+            Klick(f, "btAdd");
+            Waehlen(f, "edZielDepot", "01");
+            Antwort();
+            Klick(f, "btBuchen");
+            Assert.Equal(0, Bestand("A1", "S2", "D2"));
+            Assert.Equal(18, Bestand("A1", "S2", "D1"));
         }
 
         [Fact]

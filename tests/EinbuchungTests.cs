@@ -26,6 +26,9 @@ namespace PocketWelvobex.Tests
             Enter(f, "edDepot", "01");
             Paket(f, "PLATTE", "2", "1");
             Paket(f, "SCHRAUBE", "1", "10");
+            Enter(f, "edDepot", "99");
+            Assert.False(Ctl<Button>(f, "btBuchen").Enabled);
+            Enter(f, "edDepot", "01");
             KeinProjekt();
             Antwort();
             Klick(f, "btBuchen");
@@ -108,13 +111,24 @@ namespace PocketWelvobex.Tests
         }
 
         [Fact]
-        public void ProduktionRefusesChildOrders()
+        public void ProduktionRefusesChildOrdersAndAddsNothingWithoutOrderOrArticle()
         {
+            Store vorher = Daten;
+            vorher.Produktionen.Add(new ProduktionDaten { Prodid = "PD9", Prodkey = "P-200", Depotidproduktion = "D5", MengeOffen = 5 });
+            vorher.Speichern();
             var f = Oeffnen(new fProduktionEinbuchung());
             Antwort();
             Enter(f, "edProduktion", "P-100-1");
             Assert.Equal(new[] { "Nur Vater-Produktionen gültig!" }, Meldungen);
             Assert.Equal("", Feld(f, "edProduktion").Text);
+            Feld(f, "edPakete").Text = "1";
+            Feld(f, "edMengeProPaket").Text = "1";
+            Klick(f, "btAdd");
+            Assert.Equal("Scan Produktion", Feld(f, "laInfo").Text);
+            Enter(f, "edProduktion", "P-200");
+            Assert.Equal(new[] { "Kein Kunde", "Kein Artikel" }, Feld(f, "edInhalt").Lines);
+            Klick(f, "btAdd");
+            Assert.Empty((System.Array)Ctl<DataGrid>(f, "Grid").DataSource);
         }
     }
 }

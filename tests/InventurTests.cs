@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using Pocket.ACS.Radix.Server;
 using Xunit;
 
 namespace PocketWelvobex.Tests
@@ -18,6 +19,9 @@ namespace PocketWelvobex.Tests
         [Fact]
         public void CountsAreRecordedAndTheFormStaysOnTheInventory()
         {
+            Store vorher = Daten;
+            vorher.Bestaende.Single(b => b.Snid == "S7").Menge = 30.75;
+            vorher.Speichern();
             var f = Inventur();
             Enter(f, "edArtikel", "FOLIE");
             Enter(f, "edArtikel", "SCHRAUBE");
@@ -28,9 +32,12 @@ namespace PocketWelvobex.Tests
             Assert.Equal("1", Feld(f, "edMenge").Text);
             Antwort();
             Klick(f, "btSpeichern");
-            Assert.Equal(new[] { "Gespeichert", "Gespeichert" }, Meldungen);
+            Enter(f, "edArtikel", "2001");
+            Antwort();
+            Klick(f, "btSpeichern");
+            Assert.Equal(new[] { "Gespeichert", "Gespeichert", "Gespeichert" }, Meldungen);
             Assert.Equal("INV-2026", Feld(f, "edInventarkode").Text);
-            Assert.Equal(new[] { "A3:0:95", "A1:S6:6" }, Daten.Zaehlungen.Select(z => z.Artid + ":" + (z.Snid == "" ? "0" : z.Snid) + ":" + z.Menge));
+            Assert.Equal(new[] { "A3:0:95", "A1:S6:6", "A2:S7:30.75" }, Daten.Zaehlungen.Select(z => z.Artid + ":" + (z.Snid == "" ? "0" : z.Snid) + ":" + z.Menge));
         }
 
         [Fact]
@@ -52,6 +59,8 @@ namespace PocketWelvobex.Tests
         public void ClosedInventoryAndDateOutsideThePeriodAreRefused()
         {
             var f = Oeffnen(new fInventar());
+            Enter(f, "edArtikel", "SCHRAUBE");
+            Assert.Equal("Inventurkode eingeben", Feld(f, "laInfo").Text);
             Enter(f, "edInventarkode", "INV-2025");
             Assert.Equal("Inventur INV-2025 ist abgeschlossen", Feld(f, "laInfo").Text);
             Enter(f, "edInventarkode", "INV-2026");

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using Pocket.ACS.Radix.Server;
 using Xunit;
 
 namespace PocketWelvobex.Tests
@@ -50,6 +51,12 @@ namespace PocketWelvobex.Tests
             var g = Laden();
             Assert.Contains("Offen: 6 m2", Feld(g, "edPosition").Text);
             Assert.Equal("", Feld(g, "edSeriennummer").Text);
+            Enter(g, "edSeriennummer", "1002");
+            Klick(g, "btAdd");
+            Antwort(DialogResult.No);
+            Klick(g, "btSpeichernBewegung");
+            Assert.Equal(new[] { "Menge > Menge von Ladeliste. Trotzdem weiter?" }, Meldungen);
+            Klick(g, "btnLoeschen");
             Klick(g, "btNext");
             Assert.StartsWith("ROLLE", Feld(g, "edPosition").Text);
         }
@@ -94,9 +101,10 @@ namespace PocketWelvobex.Tests
         public void EbAddsTheBookedPackagesAndKbAddsTheCorrectedOne()
         {
             var f = Laden();
+            // The depot comes preset; the dialog is cancelled unless its booking closes it with OK.
             Antwort(d =>
             {
-                Enter(d, "edDepot", "01");
+                d.DialogResult = DialogResult.Cancel;
                 Feld(d, "edMengeProPaket").Text = "1";
                 Klick(d, "btAdd");
                 Antwort();
@@ -112,6 +120,23 @@ namespace PocketWelvobex.Tests
             Antwort(DialogResult.Yes);
             Klick(f, "btSpeichernBewegung");
             Assert.Equal(new double[] { 6, 12 }, Daten.Ladelisten[0].Positionen[0].Picks.Select(p => p.Menge));
+        }
+
+        [Fact]
+        public void APackageWithoutDimensionsIsAddedButIsNoPackageToCorrect()
+        {
+            Store vorher = Daten;
+            vorher.Artikel.Single(a => a.Artid == "A2").Artbreite = 0;
+            vorher.Speichern();
+            var f = Laden();
+            Klick(f, "btNext");
+            Enter(f, "edSeriennummer", "2001");
+            Klick(f, "btAdd");
+            Assert.Equal(1, Zeilen(f));
+            Enter(f, "edSeriennummer", "2001");
+            Antwort();
+            Klick(f, "btKorrekturbuchung");
+            Assert.Equal(new[] { "SN nicht als Paket definiert!" }, Meldungen);
         }
     }
 }
