@@ -328,7 +328,7 @@ namespace PocketWelvobex
             this.Name = "fEinbuchung";
             this.Text = "Einbuchung";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.fUmbuchung_Load);
+            this.Load += new System.EventHandler(this.fEinbuchung_Load);
             this.ResumeLayout(false);
 
         }
@@ -342,7 +342,7 @@ namespace PocketWelvobex
             depotidToSet = inDepotid;
             artkodeToSet = inArtkode;
         }
-        private void fUmbuchung_Load(object sender, System.EventArgs e)
+        private void fEinbuchung_Load(object sender, System.EventArgs e)
         {
             //Form Intialisierung
             Common.SetFormSize(this);            
@@ -352,7 +352,7 @@ namespace PocketWelvobex
             oDepotHelper = new DepotHelper(edDepot, laInfo, "DE");
             liDepots = null;
             // Fills the depot list that the depot search dialog offers.
-            LagerProxy.Try(bt);            
+            LagerProxy.Try(GetDepotList);            
             this.Text = ACSText.UmbuchungEingang;
             laNachDepot.Text = ACSText.ZielDepot;
             laArtikel.Text = ACSText.Artikel;            
@@ -360,7 +360,7 @@ namespace PocketWelvobex
             btAbbrechen.Text = ACSText.Cancel;
                         
             Cursor.Current = Cursors.WaitCursor;              
-            LagerProxy.Try(bu);                    
+            LagerProxy.Try(GetLagerschablone);                    
             Cursor.Current = Cursors.Default;
             //UserContext für Services
             oUserContextLager = Common.ConvertUserContext<Pocket.ACS.Radix.LagerNS.UserContext>(PocketWelvobexTechnik.Settings.oUserContext);
@@ -400,7 +400,7 @@ namespace PocketWelvobex
                     Cursor.Current = Cursors.Default;
                     if (s.ResultOK)
                     {
-                        if (artikelmassverwaltungwerte != null && artikelmassverwaltungwerte.Artstueckberechnen == (short)0)
+                        if (artikelmassverwaltungwerte != null && artikelmassverwaltungwerte.Artstueckberechnen == 0)
                         {
                             laMenge.Text = "Breitenm.";
                         }
@@ -587,8 +587,8 @@ namespace PocketWelvobex
                 // The field is emptied before this call so the LostFocus handler does not scan the
                 // same text again. If the call returns false, the text is restored and the helper
                 // decodes it instead.
-                bool isEAN128 = PocketWelvobexTechnik.GetArtikelMitPreisgruppeLaenge(sScanString, oArtikelHelper);
-                if (!isEAN128)
+                bool isPreisgruppe = PocketWelvobexTechnik.GetArtikelMitPreisgruppeLaenge(sScanString, oArtikelHelper);
+                if (!isPreisgruppe)
                 {
                     edArtikel.Text = sScanString;
                     if (!oArtikelHelper.ExecuteDecodeEAN128())
@@ -608,7 +608,7 @@ namespace PocketWelvobex
                     Cursor.Current = Cursors.Default;
                     if (s.ResultOK)  
                     {
-                        if (artikelmassverwaltungwerte != null && artikelmassverwaltungwerte.Artstueckberechnen == (short)0)
+                        if (artikelmassverwaltungwerte != null && artikelmassverwaltungwerte.Artstueckberechnen == 0)
                         {
                             laMenge.Text = "Breitenm.";
                         }
@@ -631,8 +631,8 @@ namespace PocketWelvobex
         /// </summary>
         private void Buchen()
         {
-            // The template comes from the "PRODUKTIONEINGANG" configuration read in bu during
-            // Load. Without it no booking can be built.
+            // The template comes from the "PRODUKTIONEINGANG" configuration read in
+            // GetLagerschablone during Load. Without it no booking can be built.
             if (lagerschablone == null)
             {
                 MessageBox.Show("Lagerschablone nicht gesetzt", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -748,8 +748,8 @@ namespace PocketWelvobex
             else
             {
                 string error = string.Join(Environment.NewLine, Errors.ToArray());
-                fACSError loeefa = new fACSError(error, error, ACSText.ErrorMessage);
-                loeefa.ShowDialog();
+                fACSError oError = new fACSError(error, error, ACSText.ErrorMessage);
+                oError.ShowDialog();
             }
             // When opened with both a depot and an article preset, the form closes with OK after
             // one booking run, whether or not errors occurred. Otherwise it resets for the next
@@ -836,7 +836,7 @@ namespace PocketWelvobex
                 }
             }
             if(liPakete == null)
-                liPakete = new Pakete[0].ToList();
+                liPakete = new List<Pakete>();
             liPakete.Add(oPakete);
             // Clears the article after each added entry, so the next entry needs a new scan. The
             // depot stays selected.
@@ -867,11 +867,11 @@ namespace PocketWelvobex
                 ScanDepot();
             }
         }
-        Pocket.ACS.Radix.LagerNS.ServiceResult bt(LagerService q)
+        Pocket.ACS.Radix.LagerNS.ServiceResult GetDepotList(LagerService q)
         {
             return q.GetDepotList(false, true, out liDepots);
         }
-        Pocket.ACS.Radix.LagerNS.ServiceResult bu(LagerService q)
+        Pocket.ACS.Radix.LagerNS.ServiceResult GetLagerschablone(LagerService q)
         {
             return q.GetLagerschabloneAusKonfig("PRODUKTIONEINGANG",out lagerschablone);
         }
