@@ -86,7 +86,7 @@ namespace PocketWelvobex
             InitializeComponent();
         }
 
-        private void fUmbuchung_Load(object sender, System.EventArgs e)
+        private void fAusbuchung_Load(object sender, System.EventArgs e)
         {
             Common.SetFormSize(this);
 
@@ -141,14 +141,14 @@ namespace PocketWelvobex
                 edQuellDepot.SelectedIndex = 0;
 
                 Cursor.Current = Cursors.WaitCursor;
-                Depot q2 = LagerProxy.TryGeneric<Depot>(q => q.GetDepotAusKonfig("STANDARD"));
+                Depot oStandardDepot = LagerProxy.TryGeneric<Depot>(q => q.GetDepotAusKonfig("STANDARD"));
                 Cursor.Current = Cursors.Default;
 
-                if (q2 != null)
+                if (oStandardDepot != null)
                 {
                     // If the configured default depot was filtered out above, IndexOf returns -1
                     // and the selection is cleared, so the user has to pick a depot by hand.
-                    Int32 i = edQuellDepot.Items.IndexOf(q2.Depotkode.Trim());
+                    Int32 i = edQuellDepot.Items.IndexOf(oStandardDepot.Depotkode.Trim());
                     edQuellDepot.SelectedIndex = i;
                 }
 
@@ -469,14 +469,14 @@ namespace PocketWelvobex
 
             if (!string.IsNullOrEmpty(edArtikel.Text.Trim()))
             {
-                string degree = edArtikel.Text.Trim();
+                string code = edArtikel.Text.Trim();
                 // The field is emptied before the price-group lookup. If that lookup fails, the
                 // text is restored and tried as a serial number.
                 edArtikel.Text = "";
 
-                if (!PocketWelvobexTechnik.GetArtikelMitPreisgruppeLaenge(degree, oArtikelHelper))
+                if (!PocketWelvobexTechnik.GetArtikelMitPreisgruppeLaenge(code, oArtikelHelper))
                 {
-                    edArtikel.Text = degree;
+                    edArtikel.Text = code;
                     Seriennummer[] seriennummern = null;
                     SeriennummerFilter snfilter = new SeriennummerFilter { inSeriennummer = edArtikel.Text.Trim().ToUpper(), inDepotid = oSelectedQuellDepot.Depotid, inVerfuegbar = true, inVerfuegbarSpecified = true };
                     Cursor.Current = Cursors.WaitCursor;
@@ -1106,7 +1106,7 @@ namespace PocketWelvobex
             this.Name = "fAusbuchung";
             this.Text = "Ausbuchung";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.fUmbuchung_Load);
+            this.Load += new System.EventHandler(this.fAusbuchung_Load);
             this.ResumeLayout(false);
 
 		}
