@@ -225,7 +225,7 @@ namespace PocketWelvobex
             this.Name = "fEinbuchungZuschnitt";
             this.Text = "Einbuchung Zuschnitt";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.fUmbuchung_Load);
+            this.Load += new System.EventHandler(this.fEinbuchungZuschnitt_Load);
             this.ResumeLayout(false);
 
         }

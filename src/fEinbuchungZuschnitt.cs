@@ -51,7 +51,7 @@ namespace PocketWelvobex
         /// InitForm must run last because it uses oArtikelHelper and liPakete, which are created
         /// above.
         /// </summary>
-        private void fUmbuchung_Load(object sender, EventArgs e)
+        private void fEinbuchungZuschnitt_Load(object sender, EventArgs e)
         {
             Common.SetFormSize(this);
             oArtikelHelper = new ArtikelHelper(edArtikel,
@@ -429,14 +429,14 @@ namespace PocketWelvobex
                                     artikeletikettenfilter.MengeSpecified = true;
 
                                     Cursor.Current = Cursors.WaitCursor;
-                                    StammdatenNS.ServiceResult sr4 = StammdatenProxy.Try(q =>
+                                    StammdatenNS.ServiceResult sr3 = StammdatenProxy.Try(q =>
                                     {
                                         return q.CreateArtikeletiketten(artikeletikettenfilter, oUserContextStammdaten);
                                     });
                                     Cursor.Current = Cursors.Default;
 
-                                    if (!sr4.ResultOK)
-                                        liErrors.Add(Common.GetErrorFromServiceResult(sr4, "DE"));
+                                    if (!sr3.ResultOK)
+                                        liErrors.Add(Common.GetErrorFromServiceResult(sr3, "DE"));
                                 }
                             }
                         }

@@ -40,7 +40,7 @@ namespace PocketWelvobex
 			mengeFromExternal = menge;
 		}
 
-		private void fUmbuchung_Load(object sender, EventArgs e)
+		private void fPaketkorrekturbuchung_Load(object sender, EventArgs e)
 		{
 			this.SetFormSize();
 
@@ -646,7 +646,7 @@ namespace PocketWelvobex
 			this.Name = "fPaketkorrekturbuchung";
 			this.Text = "Paketkorrekturbuchung";
 			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-			this.Load += new System.EventHandler(this.fUmbuchung_Load);
+			this.Load += new System.EventHandler(this.fPaketkorrekturbuchung_Load);
 			this.ResumeLayout(false);
 
 		}

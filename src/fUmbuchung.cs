@@ -961,7 +961,7 @@ namespace PocketWelvobex
 			}
 
 			// Lagerbuchungen erstellen
-			List<string> liFEhler = new List<string>();
+			List<string> liFehler = new List<string>();
 			LagerbuchungParameter parameter = new LagerbuchungParameter();
 			parameter.Lagerschabid = lagerschablone.Lagerschabid;
 			parameter.MengeSpecified = true;
@@ -996,11 +996,11 @@ namespace PocketWelvobex
 				// remaining packages are still booked.
 				if(!result.ResultOK)
 				{
-					liFEhler.Add(Common.GetErrorFromServiceResult(result, "DE"));
+					liFehler.Add(Common.GetErrorFromServiceResult(result, "DE"));
 				}
 			}
 			
-			if(liFEhler.Count == 0)
+			if(liFehler.Count == 0)
 			{
 				System.Windows.Forms.MessageBox.Show(
 					"Umbuchungen erstellt",
@@ -1011,7 +1011,7 @@ namespace PocketWelvobex
 			}
 			else
 			{
-				string text = string.Join(Environment.NewLine, liFEhler.ToArray());
+				string text = string.Join(Environment.NewLine, liFehler.ToArray());
 				fACSError fehler = new fACSError(text, text, ACSText.ErrorMessage);
 				fehler.ShowDialog();
 			}
