@@ -181,7 +181,7 @@ public class fProduktionEinbuchung : Form
                     Cursor.Current = Cursors.WaitCursor;
                     // Queried with Menge 1 only to get the article's measure text for the info
                     // box.
-                    Pocket.ACS.Radix.StammdatenNS.ServiceResult oMenge =
+                    Pocket.ACS.Radix.StammdatenNS.ServiceResult oResMenge =
                         StammdatenProxy.Try(q => q.GetArtikelmassverwaltungswerte(
                             new Artikelmasse() {
                                 Artid = produktion.Artikel.Artid, Menge = 1, MengeSpecified = true,
@@ -189,7 +189,7 @@ public class fProduktionEinbuchung : Form
                             }, out
                             artikelmassverwaltungwerte));
                     Cursor.Current = Cursors.Default;
-                    if (oMenge.ResultOK && artikelmassverwaltungwerte!=null) {
+                    if (oResMenge.ResultOK && artikelmassverwaltungwerte!=null) {
                         edInhalt.Text += Environment.NewLine + artikelmassverwaltungwerte.Masse;
                         // Articles with Artstueckberechnen 0 are entered in Breitenmeter instead
                         // of pieces. InitPaket sets the column back to Stueck.
@@ -458,7 +458,7 @@ public class fProduktionEinbuchung : Form
 
             artikelmassverwaltungwerte = null;
             Cursor.Current = Cursors.WaitCursor;
-            Pocket.ACS.Radix.StammdatenNS.ServiceResult oMenge =
+            Pocket.ACS.Radix.StammdatenNS.ServiceResult oResMenge =
                 StammdatenProxy.Try(q => q.GetArtikelmassverwaltungswerte(
                     new Artikelmasse() {
                         Artid = produktion.Artikel.Artid, Menge = menge, MengeSpecified = true,
@@ -466,7 +466,7 @@ public class fProduktionEinbuchung : Form
                     }, out
                     artikelmassverwaltungwerte));
             Cursor.Current = Cursors.Default;
-            if (oMenge.ResultOK) {
+            if (oResMenge.ResultOK) {
                 paket.MengeProPaket=artikelmassverwaltungwerte.Menge;
                 // The total is the per-package quantity times the package count, for example 2.5 ×
                 // 4 = 10. If the call fails, the typed value stays as the per-package quantity and
